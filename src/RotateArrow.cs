@@ -1,0 +1,103 @@
+using UnityEngine;
+
+/// <summary>
+/// On-screen steering arrows. SteeringEular is static so other scripts can read the current
+/// steering value, about -1 to 1.
+/// </summary>
+public class RotateArrow : MonoBehaviour {
+		public Texture2D lefttex;
+		public Texture2D Right;
+		Rect LeftRect;
+		Rect RightRect;
+		float Steeringtemp;
+		bool left;
+		bool right;
+		public static float SteeringEular;
+
+
+		void Start () {
+				SteeringEular = 0;
+		}
+		
+		// Update is called once per frame
+			void Update()
+			{
+					for (int j = 0; j < Input.touchCount; ++j)
+					{
+							Touch touch = Input.GetTouch(j);
+							Vector3 Pos = new Vector3(touch.position.x, Screen.height - touch.position.y);
+				
+							if (touch.phase == TouchPhase.Began)
+				{
+							
+								// The flags are named opposite to their arrows. Touching LeftRect
+								// sets right, which drives the value down, and RightRect sets
+								// left, which drives it up.
+								if (LeftRect.Contains(Pos))
+								{
+										right = true;
+										left = false;
+								}
+								if (RightRect.Contains(Pos))
+								{
+										left = true;
+										right = false;
+										
+								}
+								
+						}
+						// Releasing over either arrow centres the steering at once. A release
+						// outside both arrows leaves the flag set.
+						if (touch.phase == TouchPhase.Ended)
+						{
+								if (LeftRect.Contains(Pos))
+								{
+										right = false;
+										Steeringtemp = 0;
+										SteeringEular = 0;
+								}
+								if (RightRect.Contains(Pos))
+								{
+										left = false;
+										Steeringtemp = 0;
+										SteeringEular = 0;
+								}
+						
+						}
+				
+					}
+				
+					if (left)
+					{
+							// The limit is checked before each 0.1 step, so the value can end one
+							// step past 1. The step is per frame, so how fast it reaches full lock
+							// depends on frame rate.
+							if (Steeringtemp <= 1.0f)
+							{
+									Steeringtemp += 0.1f;
+									SteeringEular = Steeringtemp;
+							}
+						
+					}
+					if (right)
+					{
+							if (Steeringtemp > -1.0f)
+							{
+									Steeringtemp -= 0.1f;
+									SteeringEular = Steeringtemp;
+							}
+					
+						
+					}
+			}
+		void OnGUI()
+		{
+				// Update tests these rects, which are rebuilt here every GUI pass. Until the first
+				// OnGUI runs they are empty and no touch hits.
+				LeftRect=new Rect(Screen.width-(Utils.getX(780)), Screen.height -Utils.getY(150), lefttex.width, lefttex.height);
+				GUI.DrawTexture(LeftRect, lefttex);
+				RightRect=new Rect(Screen.width - (Utils.getX(650)), Screen.height -Utils.getY(150), Right.width, Right.height);
+				
+				GUI.DrawTexture(RightRect, Right); 
+		}
+}
