@@ -157,6 +157,9 @@ public class GameController : MonoBehaviour {
 		}
 		
 		void CreateTimer(){	
+				// Scene 2 is level 1, as Timer reads it.
+				t = gameObject.AddComponent<Timer> ();
+				t.SetTimeDuration (timePerLevel [Application.loadedLevel - 2]);
 		}
 		
 		

@@ -52,11 +52,12 @@ public class MainMenuScene : MonoBehaviour {
 
     void OnApplicationQuit()
     {
+        FlurryAgent.Instance.logEvent("End Of Session");
+        FlurryAgent.Instance.onEndSession();
     }
     void LikeUS()
     {
-		
-        
+        Application.OpenURL("market://details?id=" + AdNetworkID_Android.PACKAGE_NAME);
     }
 		
 		// Update is called once per frame
