@@ -23,7 +23,7 @@ public class Host {
 			Engine.Frame ();
 			break;
 		case "touch":
-			Engine.touches.Add (new Touch { phase = w[1] == "began" ? TouchPhase.Began : TouchPhase.Ended, position = new Vector2 (Number (w[2]), Number (w[3])) });
+			Engine.touches.Add (new Touch { phase = w[1] == "began" ? TouchPhase.Began : TouchPhase.Ended, position = new Vector2 (Number (w[2]), Number (w[3])), fingerId = w.Length > 4 ? (int)Number (w[4]) : 0 });
 			Engine.Frame ();
 			break;
 		case "key":
@@ -54,7 +54,7 @@ public class Host {
 			Engine.Quit ();
 			return false;
 		default:
-			Console.WriteLine ("Commands: tap NAME, touch began|ended X Y, key escape, wait SECONDS, load N, move NAME X Y Z, spin NAME RPM, send NAME METHOD [N], show, quit");
+			Console.WriteLine ("Commands: tap NAME, touch began|ended X Y [FINGER], key escape, wait SECONDS, load N, move NAME X Y Z, spin NAME RPM, send NAME METHOD [N], show, quit");
 			break;
 		}
 		return true;

@@ -7,6 +7,7 @@ public class Handbrake : MonoBehaviour {
 	public Texture2D Handbrakes;
     Rect BrakeRect;
     VehicleControl Vc=null;
+    int brakeFinger = -1;
 
 	
 	// Use this for initialization
@@ -36,16 +37,18 @@ public class Handbrake : MonoBehaviour {
             {
                 if (BrakeRect.Contains(Pos))
                 {
+                    brakeFinger = touch.fingerId;
                     Vc.BrakeCar();
                 }
             }
-            // Lifting a finger inside the button calls BrakeCar again, so one press and release
-            // makes two calls.
+            // Lifting a finger inside the button, or the one that pressed it, calls BrakeCar again,
+            // so one press and release makes two calls.
             if (touch.phase == TouchPhase.Ended)
             {
-                if (BrakeRect.Contains(Pos))
+                if (BrakeRect.Contains(Pos) || touch.fingerId == brakeFinger)
                 {
 
+                    brakeFinger = -1;
                     Vc.BrakeCar();
                 }
 

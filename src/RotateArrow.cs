@@ -12,6 +12,7 @@ public class RotateArrow : MonoBehaviour {
 		float Steeringtemp;
 		bool left;
 		bool right;
+		int steeringFinger = -1;
 		public static float SteeringEular;
 
 
@@ -37,26 +38,28 @@ public class RotateArrow : MonoBehaviour {
 								{
 										right = true;
 										left = false;
+										steeringFinger = touch.fingerId;
 								}
 								if (RightRect.Contains(Pos))
 								{
 										left = true;
 										right = false;
+										steeringFinger = touch.fingerId;
 										
 								}
 								
 						}
-						// Releasing over either arrow centres the steering at once. A release
-						// outside both arrows leaves the flag set.
+						// Releasing over either arrow, or lifting the finger that pressed one,
+						// centres the steering at once.
 						if (touch.phase == TouchPhase.Ended)
 						{
-								if (LeftRect.Contains(Pos))
+								if (LeftRect.Contains(Pos) || touch.fingerId == steeringFinger)
 								{
 										right = false;
 										Steeringtemp = 0;
 										SteeringEular = 0;
 								}
-								if (RightRect.Contains(Pos))
+								if (RightRect.Contains(Pos) || touch.fingerId == steeringFinger)
 								{
 										left = false;
 										Steeringtemp = 0;

@@ -71,9 +71,6 @@ public class Timer : MonoBehaviour {
 
 	public void Decrement(float t) {
 		start -= t;
-		if (start < 0) {
-			reset();
-		}
 	}
 
 	public int GetElapsedTime() {

@@ -127,7 +127,7 @@ namespace UnityEngine {
 		public static Touch GetTouch (int index) { return Engine.touches[index]; }
 	}
 
-	public struct Touch { public Vector2 position; public TouchPhase phase; }
+	public struct Touch { public Vector2 position; public TouchPhase phase; public int fingerId; }
 	public enum TouchPhase { Began, Ended }
 	public enum KeyCode { Escape }
 

@@ -195,6 +195,8 @@ public class JobTests : GameRun {
 		Assert.Equal (1000, Part<WheelCollider> ("truck").brakeTorque);
 		Run ("touch ended 700 200");
 		Assert.Equal (0, Part<WheelCollider> ("truck").brakeTorque);
+		Run ("touch began 700 200", "touch ended 400 200");
+		Assert.Equal (0, Part<WheelCollider> ("truck").brakeTorque);
 	}
 
 	[Fact]
@@ -203,6 +205,10 @@ public class JobTests : GameRun {
 		Assert.Equal (-1, RotateArrow.SteeringEular, 3);
 		Assert.Equal (-30, Part<Transform> ("wheel").localEulerAngles.y, 2);
 		Run ("touch ended 50 100");
+		Assert.Equal (0, RotateArrow.SteeringEular);
+		Run ("touch began 50 100", "touch began 700 200 1", "touch ended 700 200 1");
+		Assert.Equal (-0.3f, RotateArrow.SteeringEular, 3);
+		Run ("touch ended 400 100");
 		Assert.Equal (0, RotateArrow.SteeringEular);
 	}
 
@@ -278,7 +284,7 @@ public class JobTests : GameRun {
 		t.Increment (20);
 		Assert.Equal (0, t.GetElapsedTime ());
 		t.Decrement (20);
-		Assert.Equal (0, t.GetElapsedTime ());
+		Assert.Equal (20, t.GetElapsedTime ());
 	}
 
 	[Fact]

@@ -58,8 +58,8 @@ public class RuleTests : GameRun {
 	}
 
 	[Fact]
-	public void SteeringStopsNearOneAndStaysWhenReleasedOffTheArrows () {
-		Run ("load 2", "touch began 200 100", "wait 1", "touch ended 400 100", "wait 0.5");
+	public void SteeringStopsNearOne () {
+		Run ("load 2", "touch began 200 100", "wait 1");
 		Assert.InRange (RotateArrow.SteeringEular, 1f, 1.11f);
 	}
 }
