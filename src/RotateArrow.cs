@@ -9,9 +9,9 @@ public class RotateArrow : MonoBehaviour {
 		public Texture2D Right;
 		Rect LeftRect;
 		Rect RightRect;
-		float Steeringtemp;
-		bool left;
-		bool right;
+		float steering;
+		bool rightPressed;
+		bool leftPressed;
 		int steeringFinger = -1;
 		public static float SteeringEular;
 
@@ -31,19 +31,18 @@ public class RotateArrow : MonoBehaviour {
 							if (touch.phase == TouchPhase.Began)
 				{
 							
-								// The flags are named opposite to their arrows. Touching LeftRect
-								// sets right, which drives the value down, and RightRect sets
-								// left, which drives it up.
+								// Touching LeftRect drives the value down, and RightRect drives
+								// it up.
 								if (LeftRect.Contains(Pos))
 								{
-										right = true;
-										left = false;
+										leftPressed = true;
+										rightPressed = false;
 										steeringFinger = touch.fingerId;
 								}
 								if (RightRect.Contains(Pos))
 								{
-										left = true;
-										right = false;
+										rightPressed = true;
+										leftPressed = false;
 										steeringFinger = touch.fingerId;
 										
 								}
@@ -55,14 +54,14 @@ public class RotateArrow : MonoBehaviour {
 						{
 								if (LeftRect.Contains(Pos) || touch.fingerId == steeringFinger)
 								{
-										right = false;
-										Steeringtemp = 0;
+										leftPressed = false;
+										steering = 0;
 										SteeringEular = 0;
 								}
 								if (RightRect.Contains(Pos) || touch.fingerId == steeringFinger)
 								{
-										left = false;
-										Steeringtemp = 0;
+										rightPressed = false;
+										steering = 0;
 										SteeringEular = 0;
 								}
 						
@@ -70,24 +69,24 @@ public class RotateArrow : MonoBehaviour {
 				
 					}
 				
-					if (left)
+					if (rightPressed)
 					{
 							// The limit is checked before each 0.1 step, so the value can end one
 							// step past 1. The step is per frame, so how fast it reaches full lock
 							// depends on frame rate.
-							if (Steeringtemp <= 1.0f)
+							if (steering <= 1.0f)
 							{
-									Steeringtemp += 0.1f;
-									SteeringEular = Steeringtemp;
+									steering += 0.1f;
+									SteeringEular = steering;
 							}
 						
 					}
-					if (right)
+					if (leftPressed)
 					{
-							if (Steeringtemp > -1.0f)
+							if (steering > -1.0f)
 							{
-									Steeringtemp -= 0.1f;
-									SteeringEular = Steeringtemp;
+									steering -= 0.1f;
+									SteeringEular = steering;
 							}
 					
 						
