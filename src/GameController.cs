@@ -27,13 +27,13 @@ public class GameController : MonoBehaviour {
 	public AudioClip TouchSound;
 	public AudioClip Fail;
 	public AudioClip Win;
-	Timer t;
+	Timer timer;
 	public static int[] timePerLevel;
 	bool showads;
 	GameObject Siren;
 	bool sirenPlayed=false;
 	public AudioSource[] sirensource;
-	AudioListener As;
+	AudioListener listener;
 	SpriteRenderer Sp;
 
 
@@ -55,7 +55,7 @@ public class GameController : MonoBehaviour {
 		// The siren toggle uses index 1, so this object needs at least two AudioSource components.
 		sirensource = (AudioSource[])GetComponents<AudioSource> ();
 		MoveTheLevelNumber ();
-		As = GameObject.Find ("Main Camera").GetComponent <AudioListener>();
+		listener = GameObject.Find ("Main Camera").GetComponent <AudioListener>();
 				if (Application.platform == RuntimePlatform.Android) {
 						AdMob.StopAdMob ();
 				}
@@ -90,7 +90,7 @@ public class GameController : MonoBehaviour {
 								// open pause dialog cannot be paused over.
 								if (hit.collider.gameObject == Pausebutton && !isGameover && !isPaused) {
 										GamePause ();
-										As.enabled = false;
+										listener.enabled = false;
 										audio.PlayOneShot (TouchSound);
 										
 								}
@@ -104,7 +104,7 @@ public class GameController : MonoBehaviour {
                 }
 								if (hit.collider.gameObject == ResumeButton) {
 										audio.PlayOneShot (TouchSound);
-										As.enabled = true;
+										listener.enabled = true;
 						if (Application.platform == RuntimePlatform.Android) {
 								AdMob.StopAdMob ();
 						}
@@ -158,8 +158,8 @@ public class GameController : MonoBehaviour {
 		
 		void CreateTimer(){	
 				// Scene 2 is level 1, as Timer reads it.
-				t = gameObject.AddComponent<Timer> ();
-				t.SetTimeDuration (timePerLevel [Application.loadedLevel - 2]);
+				timer = gameObject.AddComponent<Timer> ();
+				timer.SetTimeDuration (timePerLevel [Application.loadedLevel - 2]);
 		}
 		
 		
@@ -249,7 +249,7 @@ public class GameController : MonoBehaviour {
 						StartCoroutine (TimesUp());
 						isGameover =true;
 						showads=true;
-						t.pause();
+						timer.pause();
 						StopSteer ();
 						BrakesTheCar ();
 						audio.PlayOneShot (Fail);
@@ -260,7 +260,7 @@ public class GameController : MonoBehaviour {
 						isGameover =true;
 						Debug.Log("Chart");
 						showads=true;
-						t.pause();
+						timer.pause();
 						StopSteer ();
 						BrakesTheCar ();
 						audio.PlayOneShot (Win);
@@ -269,7 +269,7 @@ public class GameController : MonoBehaviour {
             StartCoroutine(CivilianKilled());
             isGameover = true;
             showads = true;
-            t.pause();
+            timer.pause();
             StopSteer();
             BrakesTheCar();
             audio.PlayOneShot(Fail);
@@ -291,14 +291,14 @@ public class GameController : MonoBehaviour {
 				TimeScore.text=PlayerPrefs.GetInt("time").ToString()+" Sec";
 				MoneyScore.gameObject.SetActive (true);
 				MoneyScore.text = PlayerPrefs.GetInt ("Score").ToString ();
-				As.enabled = false;
+				listener.enabled = false;
 		}
 		IEnumerator GameComplete()
 		{
 		
 				yield return new WaitForSeconds (2);	
 				Gamedialoge.SetActive (true);
-				t.pause();
+				timer.pause();
 				// Unlocks one level only when this is the furthest level reached. For example, in
 				// scene 3 with levels at 2 it becomes 3, but replaying scene 3 with levels at 3
 				// leaves it unchanged.
@@ -315,13 +315,13 @@ public class GameController : MonoBehaviour {
 				MoneyScore.gameObject.SetActive (true);
 				MoneyScore.text = ScoreCalculate().ToString();
 				TimeScore.text = PlayerPrefs.GetInt ("time").ToString () + " Sec";
-				As.enabled = false;
+				listener.enabled = false;
 		}
 		IEnumerator CivilianKilled()
 		{
 		
 				yield return new WaitForSeconds (2);
-        t.pause();
+        timer.pause();
 				Gamedialoge.SetActive (true);
 				Gamedialoge.GetComponent<SpriteRenderer>().sprite=civilianKilled;
 				Nextbutton.SetActive (false);
@@ -329,7 +329,7 @@ public class GameController : MonoBehaviour {
 				TimeScore.text=PlayerPrefs.GetInt("time").ToString()+" Sec";
 				MoneyScore.gameObject.SetActive (true);
 				MoneyScore.text = PlayerPrefs.GetInt ("Score").ToString ();
-				As.enabled = false;
+				listener.enabled = false;
 		}
 		/// <summary>
 		/// Each win adds 1000 to the saved Score and returns the new total. For example, 0 becomes

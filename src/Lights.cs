@@ -5,12 +5,12 @@ public class Lights : MonoBehaviour {
     float current;
     public float DipperDelay;
 
-    float temp;
+    float lastLit;
     float temp2;
 	// Use this for initialization
 	void Start () {
         current = Time.time;
-        temp = 1.5f;
+        lastLit = 1.5f;
 	}
 	
 	// Update is called once per frame
@@ -21,11 +21,11 @@ public class Lights : MonoBehaviour {
         if (current + DipperDelay > Time.time)
         {
             light.SetActive(true);
-            temp = Time.time;
+            lastLit = Time.time;
         }
         else if (current < Time.time)
         {
-            if (temp + DipperDelay > Time.time)
+            if (lastLit + DipperDelay > Time.time)
             {
                 light.SetActive(false);
             }

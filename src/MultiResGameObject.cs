@@ -6,14 +6,14 @@ public class MultiResGameObject : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		float MinScreenWidth=Screen.width;
-		float MinScreenHeight=Screen.height;
+		float screenWidth=Screen.width;
+		float screenHeight=Screen.height;
 		float scalex=transform.localScale.x;
 		float scaley=transform.localScale.y;
 		// Stretches the x scale by (480/800)*(W/H) relative to an 800x480 layout. At 800x480 the
 		// factor is 1, and at 1280x720 it is about 1.067.
-		float initialResolutionWidth_scale=(scalex*480/800)*MinScreenWidth/MinScreenHeight;
-		float initalResolutionHeight_scale=(scaley*800/480)*MinScreenWidth/MinScreenHeight;
+		float initialResolutionWidth_scale=(scalex*480/800)*screenWidth/screenHeight;
+		float initalResolutionHeight_scale=(scaley*800/480)*screenWidth/screenHeight;
 		
 		
 		
@@ -23,8 +23,8 @@ public class MultiResGameObject : MonoBehaviour {
 		// Only x is moved, by the same factor. y and z stay as they are.
 		if(MultiresPosition)
 		{
-			float YPos=(transform.localPosition.x*480/800)*MinScreenWidth/MinScreenHeight;		
-			transform.localPosition=new Vector3(YPos,transform.localPosition.y,transform.localPosition.z);
+			float XPos=(transform.localPosition.x*480/800)*screenWidth/screenHeight;		
+			transform.localPosition=new Vector3(XPos,transform.localPosition.y,transform.localPosition.z);
 		}
 	}
 }

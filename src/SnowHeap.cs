@@ -5,15 +5,15 @@ using UnityEngine;
 /// </summary>
 public class SnowHeap : MonoBehaviour {
 	Vector3 currentPosition;
-	float temppostion;
+	float startScaleY;
 	public Transform snoweffects;
-	bool iScollided;
+	bool isCollided;
 	public WheelCollider Wheelcol;
 	float t;
 	// Use this for initialization
 	void Start () {
 		currentPosition=transform.position;	
-		temppostion = transform.localScale.y;
+		startScaleY = transform.localScale.y;
 		t = 0;
 	}
 	
@@ -26,8 +26,8 @@ public class SnowHeap : MonoBehaviour {
 		{
 			if(transform.lossyScale.y<80.0498f)
 			{	
-				transform.localScale=new Vector3(transform.localScale.x,temppostion,transform.localScale.z);
-				iScollided = true;
+				transform.localScale=new Vector3(transform.localScale.x,startScaleY,transform.localScale.z);
+				isCollided = true;
 			}
 			
 		}

@@ -10,7 +10,7 @@ public class Timer : MonoBehaviour {
 	private double start_paused_seconds = -1;
 	private double paused_seconds = -1;
 	private GameObject TimeForDisplay;
-	private TextMesh TM;
+	private TextMesh timeText;
 
 	public void reset() {
 		isStarted = false;
@@ -30,16 +30,16 @@ public class Timer : MonoBehaviour {
 		}
 
 		if (!isPaused  && GameController.isGameover == false){
-			int TM_Secs = GameController.timePerLevel[Application.loadedLevel - 2] - (int)seconds;
-			TM.text = TM_Secs.ToString();
+			int secondsLeft = GameController.timePerLevel[Application.loadedLevel - 2] - (int)seconds;
+			timeText.text = secondsLeft.ToString();
 			PlayerPrefs.SetInt("time", (int)seconds);
 		}
 	}
 
 	public void Start() {
 		TimeForDisplay = GameObject.Find("TimerDisplay");
-		TM = TimeForDisplay.GetComponent<TextMesh>();
-		TM.color = Color.white;
+		timeText = TimeForDisplay.GetComponent<TextMesh>();
+		timeText.color = Color.white;
 		reset();
 		startTime = 0;
 		start = Time.timeSinceLevelLoad;
