@@ -53,7 +53,7 @@ public class GameController : MonoBehaviour {
 		CreateTimer ();
 		Siren=GameObject.Find("Siren");
 		// The siren toggle uses index 1, so this object needs at least two AudioSource components.
-		sirensource = (AudioSource[])GetComponents<AudioSource> ();
+		sirensource = GetComponents<AudioSource> ();
 		MoveTheLevelNumber ();
 		listener = GameObject.Find ("Main Camera").GetComponent <AudioListener>();
 				if (Application.platform == RuntimePlatform.Android) {

@@ -9,11 +9,9 @@ public class MultiResGameObject : MonoBehaviour {
 		float screenWidth=Screen.width;
 		float screenHeight=Screen.height;
 		float scalex=transform.localScale.x;
-		float scaley=transform.localScale.y;
 		// Stretches the x scale by (480/800)*(W/H) relative to an 800x480 layout. At 800x480 the
 		// factor is 1, and at 1280x720 it is about 1.067.
 		float initialResolutionWidth_scale=(scalex*480/800)*screenWidth/screenHeight;
-		float initalResolutionHeight_scale=(scaley*800/480)*screenWidth/screenHeight;
 		
 		
 		

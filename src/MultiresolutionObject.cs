@@ -17,15 +17,7 @@ public class MultiresolutionObject : MonoBehaviour {
 				float originalWidth=Screen.width;
 				float originalHeight=Screen.height;
 				float ScaleX=transform.localScale.x;
-				float ScaleY=transform.localScale.y;
-				float ScaleGHeight=(ScaleX*480/800)*originalHeight/originalWidth;
 				float ScaleGWidth=(ScaleX*480/800)*originalWidth/originalHeight;
-				float ScaleBWidth=(ScaleX*800/480)*originalWidth/originalHeight;
-				float ScaleBHeight=(ScaleX*800/480)*originalHeight/originalWidth;
-				float txt1_newScaleG=(ScaleY*480/800)*originalHeight/originalWidth;
-				float txt1_newScaleB=(ScaleY*480/800)*originalWidth/originalHeight;
-				float txt1_newScaleB1=(ScaleY*800/480)*originalWidth/originalHeight;
-				float txt1_newScaleG1=(ScaleY*800/480)*originalHeight/originalWidth;
 				
 				// Only x scale changes, by (480/800)*(W/H). This gives 1 at 800x480 and about
 				// 1.067 at 1920x1080.
